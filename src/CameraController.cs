@@ -52,14 +52,12 @@ public class CameraController : MonoBehaviour
     }
 
     private void smoothHorizontalMove(){
-        float xDelta = transform.position.x - character.transform.position.x;
+        float xDelta = character.transform.position.x - transform.position.x;
         if (Mathf.Abs(xDelta) > maxSpeedMoveX){
             // The step is capped at maxSpeedMoveX per physics tick, pointed toward the character.
-            // With a gap of 3 and a cap of 0.5, the camera moves 0.5.
-            xDelta = -1 * Mathf.Sign(xDelta) * maxSpeedMoveX;
+            // With a gap of 3 and a cap of 0.5, the camera moves 0.5; a gap within the cap is closed.
+            xDelta = Mathf.Sign(xDelta) * maxSpeedMoveX;
         }
-        // When the gap is within the cap, xDelta keeps the camera-minus-character sign and is
-        // added unchanged, with no flip toward the character.
         transform.position = new Vector3(transform.position.x + xDelta, transform.position.y, transform.position.z);
         if (Mathf.Abs(transform.position.x - character.transform.position.x) < moveBufferX){
             horizontalMoving = false;
@@ -67,9 +65,9 @@ public class CameraController : MonoBehaviour
     }
 
     private void smoothVerticalMove(){
-        float yDelta = transform.position.y - character.transform.position.y;
+        float yDelta = character.transform.position.y - transform.position.y;
         if (Mathf.Abs(yDelta) > maxSpeedMoveY){
-            yDelta = -1 * Mathf.Sign(yDelta) * maxSpeedMoveY;
+            yDelta = Mathf.Sign(yDelta) * maxSpeedMoveY;
         }
         transform.position = new Vector3(transform.position.x, transform.position.y + yDelta, transform.position.z);
         if (Mathf.Abs(transform.position.y - character.transform.position.y) < moveBufferY){

@@ -29,13 +29,13 @@ public class CameraPhyicalMovement : MonoBehaviour
         if(!pauseCharacterTracking){
             rb.MovePosition(desPos);
         } else{
-            // time is never reset, so only the first pause lasts about three seconds; a later
-            // pause ends on the next tick.
+            // Each look at the door lasts about three seconds.
             time += Time.deltaTime;
             print(time);
             rb.MovePosition(door.transform.position);
             if(time > 3.0){
                 pauseCharacterTracking = false;
+                time = 0;
             }
         }
     }

@@ -48,8 +48,8 @@ public class Character : MonoBehaviour
     }
 
     private void Jump(){
-        // A jump is allowed only while touching a "Plane"-tagged collider.
-        if (isGrounded){
+        // A jump is allowed only while touching a "Plane"-tagged collider, and not while paused.
+        if (isGrounded && !gameManager.gameIsPaused()){
             rigidBody.AddForce(new Vector2(0, jumpHeight));
             jumpSound.clip = jumpClip;
             jumpSound.Play();
@@ -58,6 +58,9 @@ public class Character : MonoBehaviour
     }
 
     private void HorizontalMovement(float direction){
+       if (gameManager.gameIsPaused()){
+            return;
+       }
        if (direction < 0){
             bodyRenderer.flipX = true;
             // Sets the speed straight to maxVelocity when under it, so pushes from other sources

@@ -39,13 +39,12 @@ public class Character2 : MonoBehaviour
         float shift_y = Mathf.Sin(radian) * (deltaBetweenShieldAndSelf.x) + Mathf.Cos(radian) * (deltaBetweenShieldAndSelf.y);
         shield.transform.position = new Vector3(transform.position.x + shift_x, transform.position.y + shift_y, transform.position.z);
         shield.transform.eulerAngles = new Vector3(0, 0, angle);
-        // Hard-coded A and D keys, not the moveToLeft and moveToRight fields.
-        if (Input.GetKey(KeyCode.A)){
+        if (Input.GetKey(moveToLeft)){
             // Adds 1 per frame while under 5, so the top speed can reach just under 6.
             if (Mathf.Abs(rigidBody.velocity.x) < 5) {
                 rigidBody.velocity += new Vector2(-1, 0);
             }
-        } else if (Input.GetKey(KeyCode.D)){
+        } else if (Input.GetKey(moveToRight)){
             if (Mathf.Abs(rigidBody.velocity.x) < 5){
                 rigidBody.velocity += new Vector2(1, 0);
             }

@@ -3,10 +3,10 @@ using UnityEngine;
 public class Credits : MonoBehaviour
 {
     private GameObject InputListener;
-    void Start()
+    void OnEnable()
     {
         InputListener = GameObject.Find("InputListener");
-        // Hides the credits panel when the menu key is pressed.
+        // Hides the credits panel when the menu key is pressed, each time it is shown.
         InputListener.GetComponent<InputListener>().onMenuToggle += hideSelf;
     }
 
@@ -16,8 +16,7 @@ public class Credits : MonoBehaviour
     }
 
     void OnDisable(){
-         // Unsubscribes on disable, so after being hidden it will not react again until Start
-         // runs, which happens only once.
+         // Unsubscribes on disable; OnEnable subscribes again when the credits are shown.
          InputListener.GetComponent<InputListener>().onMenuToggle -= hideSelf;
     }
 }

@@ -32,6 +32,7 @@ public class GameManager : MonoBehaviour
         pauseMenu = GameObject.Find("PauseMenuManager");
         if (pauseMenu != null){
             pauseMenu.SetActive(false);
+            paused = false;
         }
     }
 

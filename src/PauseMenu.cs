@@ -80,8 +80,8 @@ public class PauseMenu : MonoBehaviour
 
     void selectChoice(){
         switch(currentSelectedOption){
-            // Restart does nothing here.
             case 0:
+                SceneManager.LoadScene(SceneManager.GetActiveScene().name);
                 break;
             case 1:
                 SceneManager.LoadScene("MainMenu");
