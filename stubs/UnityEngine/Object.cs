@@ -12,7 +12,7 @@ namespace UnityEngine
         // Takes effect at the end of the frame.
         public static void Destroy(Object obj)
         {
-            Engine.destroyLater(obj as GameObject ?? ((Component)obj).gameObject);
+            Engine.destroyLater((GameObject)obj);
         }
 
         public static void DontDestroyOnLoad(Object target)
