@@ -27,13 +27,13 @@ public class GameManager : MonoBehaviour
     }
 
     private void onLevelLoad(UnityEngine.SceneManagement.Scene scene, UnityEngine.SceneManagement.LoadSceneMode mode){
-        // The pause menu is looked up again in every scene and starts hidden; in scenes without
-        // one, toggling does nothing.
+        // The pause menu is looked up again in every scene and starts hidden, and every scene
+        // starts unpaused; in scenes without one, toggling does nothing.
         pauseMenu = GameObject.Find("PauseMenuManager");
         if (pauseMenu != null){
             pauseMenu.SetActive(false);
-            paused = false;
         }
+        paused = false;
     }
 
     void PlayerDied(){
