@@ -90,7 +90,9 @@ public class JobTests
         Host.Start("MainMenu");
         GameObject listener = find("InputListener"), manager = find("GameManager");
         // Start, pause, down to Main Menu, pick it, then Start again.
-        play("Jump", "Menu", "Vertical=-1", "Jump", "", "Jump");
+        play("Jump", "Menu", "Vertical=-1", "Jump");
+        Assert.False(manager.GetComponent<GameManager>().gameIsPaused());
+        play("", "Jump");
         Assert.Equal("FINAL", SceneManager.GetActiveScene().name);
         Assert.Same(listener, ((InputListener)Object.FindObjectsOfType(typeof(InputListener)).Single()).gameObject);
         Assert.Same(manager, ((GameManager)Object.FindObjectsOfType(typeof(GameManager)).Single()).gameObject);
