@@ -137,14 +137,12 @@ public class Character : MonoBehaviour
             diff2 = 0; 
         }
 
-        // Any contact that is not tagged "Plane" clears grounding, even while the character is
-        // still standing on a plane.
+        // Only a contact tagged "Plane" grounds the character; other contacts, such as a wall,
+        // leave grounding as it is.
         if (collision.gameObject.tag == "Plane"){
             isGrounded = true;
             anim.SetBool("grounded", true);
             anim.SetBool("jump", false);
-        } else {
-            isGrounded = false;
         }
 
 
@@ -153,8 +151,8 @@ public class Character : MonoBehaviour
 
     void OnCollisionExit2D(Collision2D coll)
     {
-        // Any collider leaving clears grounding; the next stay on a plane sets it again.
-        if (isGrounded)
+        // A plane leaving clears grounding; the next stay on a plane sets it again.
+        if (isGrounded && coll.gameObject.tag == "Plane")
         {
             isGrounded = false;
             anim.SetBool("grounded", false);

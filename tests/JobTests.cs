@@ -120,6 +120,11 @@ public class JobTests
         Assert.True(find("Character").GetComponent<Animator>().GetBool("jump"));
         play("", "Jump");
         Assert.Equal(4, velocity("Character").y, 3);
+        // A wall touched beside the floor, or let go of, leaves the character grounded.
+        play("Character~Floor Character~Door", "Jump Character~Floor Character~Door");
+        Assert.Equal(8, velocity("Character").y, 3);
+        play("Character~Floor Character~Door", "Jump Character~Floor");
+        Assert.Equal(12, velocity("Character").y, 3);
     }
 
     [Fact]
