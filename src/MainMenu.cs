@@ -27,7 +27,7 @@ public class MainMenu : MonoBehaviour
         // hook into the canvas 
         UIPanels = new List<GameObject>();
         UIPanels.Add(GameObject.Find("Start Panel"));
-        UIPanels.Add((GameObject.Find("Credits Panel")));
+        UIPanels.Add(GameObject.Find("Credits Panel"));
         // Reaches the credits panel by child index, so it depends on the order in the hierarchy.
         creditsPanel = transform.GetChild(0).GetChild(1).gameObject;
         // default color for main menu choice start highlighted in color, rest white
@@ -68,10 +68,10 @@ public class MainMenu : MonoBehaviour
             currentSelectedOption += (int)(-1 * direction);
             if (currentSelectedOption < 0){
                 // Wraps negative indexes: -1 + 2 = 1, so it goes to the last option.
-                currentSelectedOption += (int)NUM_MENU_OPTIONS;
+                currentSelectedOption += NUM_MENU_OPTIONS;
             } else {
                 // Wraps past the end: 2 % 2 = 0.
-                currentSelectedOption %= (int)NUM_MENU_OPTIONS;
+                currentSelectedOption %= NUM_MENU_OPTIONS;
             }
             // now highlight the new selection
             UIPanels[currentSelectedOption].GetComponent<Image>().color = new Color32(253, 95, 230, 255);

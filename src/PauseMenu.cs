@@ -25,7 +25,7 @@ public class PauseMenu : MonoBehaviour
         // hook into the canvas 
         UIPanels = new List<GameObject>();
         UIPanels.Add(GameObject.Find("Restart Panel"));
-        UIPanels.Add((GameObject.Find("Main Menu Panel")));
+        UIPanels.Add(GameObject.Find("Main Menu Panel"));
         UIPanels.Add(GameObject.Find("Quit Panel"));
         // default color for first choice highlighted in color, rest white
         UIPanels[0].GetComponent<Image>().color = new Color32(253, 95, 230, 255);
@@ -66,10 +66,10 @@ public class PauseMenu : MonoBehaviour
             currentSelectedOption += (int)(-1 * direction);
             if (currentSelectedOption < 0){
                 // -1 + 3 = 2 wraps to Quit.
-                currentSelectedOption += (int)NUM_MENU_OPTIONS;
+                currentSelectedOption += NUM_MENU_OPTIONS;
             } else {
                 // 3 % 3 = 0 wraps to Restart.
-                currentSelectedOption %= (int)NUM_MENU_OPTIONS;
+                currentSelectedOption %= NUM_MENU_OPTIONS;
             }
             // now highlight the new selection
             UIPanels[currentSelectedOption].GetComponent<Image>().color = new Color32(253, 95, 230, 255);
