@@ -84,8 +84,7 @@ public class Wave : MonoBehaviour {
         float r = Vector3.Distance(location, position);
         // Exponential falloff: with magnitude 5 and decayRate -1, a shield 2 units from the centre
         // gets 5 * e^-2, about 0.68. A positive decayRate would grow with distance.
-        float magnitude_ = (magnitude * Mathf.Exp(decayRate * r));
-        return magnitude_;
+        return magnitude * Mathf.Exp(decayRate * r);
     }
 
 }
