@@ -8,10 +8,9 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Each job of the game played from its start through the host, one input line a frame; jobs as
-/// numbered in JOBS.md.
+/// The game played from its start through the host, one input line a frame.
 /// </summary>
-public class JobTests
+public class GameTests
 {
     private static void play(params string[] lines)
     {
